@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public partial class CameraFollow : MonoBehaviour 
+{
+
+
+	public CameraFollow():base()
+	{
+		size = 5f;
+		waitTime = 0.01f;
+		increment = 0.3f;
+	}
+	void Start()
+	{
+		newSize = size;
+	}
+		
+	void Update ()
+	{
+		if(size<newSize && Time.time > wait)
+		{
+			size += increment;
+			Camera.main.orthographicSize = size;
+			wait = Time.time + waitTime;
+		}
+		
+			Vector3 CamDistance = new Vector3(0, hight, -10);
+		 	Camera.main.transform.position= transform.position + CamDistance;
+			
+	}
+
+	public void UpdateCameraDistance(float newDistance)
+	{
+		newSize = newDistance;
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class DestroyTooSmall : MonoBehaviour 
+{
+	public DestroyTooSmall():base() {}
+	void Update ()
+	{
+		if(Input.GetMouseButtonUp(0))
+		{
+			if(transform.localScale == Vector3.zero)
+			{
+				Destroy(gameObject);
+			}
+		}
+	}
+
+}

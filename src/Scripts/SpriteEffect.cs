@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public partial class SpriteEffect : MonoBehaviour
+{
+	public SpriteEffect():base() {}
+	void Update ()
+	{
+        if (transform.parent.localScale.x != 0 && transform.parent.localScale.y != 0) {
+            if (outline != 0) {
+                
+                Vector2 reduction = new Vector2(outline / transform.parent.localScale.x , outline / transform.parent.localScale.y);
+			    transform.localScale = Vector2.one - reduction;
+            }
+
+            if (maintainY) {
+                Vector2 modifyScale = new Vector2(transform.localScale.x, 1/transform.parent.localScale.y*transform.parent.localScale.x);
+                transform.localScale = modifyScale;
+            }
+            if (maintainX) {
+                Vector2 modifyScale = new Vector2(1/transform.parent.localScale.x*transform.parent.localScale.y, transform.localScale.y);
+                transform.localScale = modifyScale;
+            }
+        }
+	}
+
+
+}
