@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class CameraFollow : MonoBehaviour 
 {
+	public float size, waitTime, increment, hight;
+	private float newSize, wait;
 
 
 	public CameraFollow():base()

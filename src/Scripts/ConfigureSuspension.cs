@@ -2,6 +2,12 @@ using UnityEngine;
 
 public partial class ConfigureSuspension : MonoBehaviour 
 {
+	public float angleLimit = 30f;
+	private HingeJoint2D hingeJoint;
+	private WheelJoint2D wheelJoint;
+	private Transform child;
+	private GameObject selectedWheel;
+	private bool mouseButtonUp;
 
 
 	void Start () 

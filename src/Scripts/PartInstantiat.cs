@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class PartInstantiat : MonoBehaviour 
 {
+    public GameObject box, wheel, suspension, motor;
+    public GameObject boxParent, wheelParent, suspensionParent, motorParent;
+    private string carPart;
+
     public PartInstantiat() : base() 
     {
         carPart = "box";

@@ -2,6 +2,8 @@ using UnityEngine;
 	
 public partial class ResizePart : MonoBehaviour 
 {
+	public bool maintainCenter, boxResize, resizeX, resizeY, rotate;
+	private Vector2 mousePositionIn;
 
 	public ResizePart():base() {}
 	void Start()

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class SpriteEffect : MonoBehaviour
 {
+	public float outline;
+	public bool maintainX, maintainY;
 	public SpriteEffect():base() {}
 	void Update ()
 	{

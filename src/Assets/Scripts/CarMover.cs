@@ -2,6 +2,13 @@ using UnityEngine;
 
 public partial class CarMover : MonoBehaviour
 {
+    public float speed = 500f, torque = 1000f, decelerationRate = 0.05f;
+    private float acceleration, accelerationRate;
+    private GameObject motor;
+    private AudioSource motorSound;
+    private WheelJoint2D[] wheeljoints;
+    private JointMotor2D jointMotor;
+
     private void Start()
     {
         motor = GameObject.FindWithTag("Motor");
