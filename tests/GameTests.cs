@@ -66,11 +66,11 @@ public class GameTests
 	[Fact]
 	public void GoEndsBuilding()
 	{
-		Play("wheel", "down 460 360", "move 490 360", "up 490 360", "go", "down 400 300");
+		Play("wheel", "down 460 360", "move 490 360", "up 490 360", "go", "box", "down 400 300");
 		Assert.All(Find("Car").GetComponentsInChildren<Rigidbody2D>(), body => Assert.False(body.isKinematic));
 		Assert.Empty(Find("Car").GetComponentsInChildren<MouseOver>());
 		Assert.Null(Find("Car").GetComponent<ChangeAll>());
-		Assert.Single(Player.scene.FindAll(g => g.name == "wheel(Clone)"));
+		Assert.Null(Find("box"));
 	}
 
 	[Fact]
@@ -82,6 +82,8 @@ public class GameTests
 		Assert.Equal(-125, joint.motor.motorSpeed, 3);
 		Assert.Equal(500, joint.motor.maxMotorTorque, 3);
 		Assert.Equal(1.05, Find("motor").GetComponent<AudioSource>().pitch, 3);
+		Play("release", "wait 20");
+		Assert.Equal(0, joint.motor.motorSpeed);
 		Play("brake", "wait 20", "release", "wait 20", "key 1", "wait 1");
 		Assert.Equal(-250, joint.motor.motorSpeed);
 	}
