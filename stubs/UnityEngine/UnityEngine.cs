@@ -10,7 +10,7 @@ namespace UnityEngine
 		public string name;
 		internal bool dead;
 
-		public static implicit operator bool(Object o) { return o != null && !o.dead; }
+		public static implicit operator bool(Object o) { return o != null && !o.dead && !(o is Component c && c.gameObject.dead); }
 		public override string ToString() { return name; }
 		public static void Destroy(Object o) { Player.doomed.Add(o); }
 
