@@ -6,7 +6,7 @@ public partial class CameraFollow : MonoBehaviour
 	private float newSize, wait;
 
 
-	public CameraFollow():base()
+	public CameraFollow()
 	{
 		size = 5f;
 		waitTime = 0.01f;

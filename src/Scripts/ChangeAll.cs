@@ -4,8 +4,6 @@ public class ChangeAll : MonoBehaviour
 {
 
 
-	public ChangeAll():base() {}
-
 	public void ChangeAllRigidboy()
 	
 	{

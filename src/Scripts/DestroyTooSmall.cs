@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class DestroyTooSmall : MonoBehaviour 
 {
-	public DestroyTooSmall():base() {}
 	void Update ()
 	{
 		if(Input.GetMouseButtonUp(0))

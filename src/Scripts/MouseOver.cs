@@ -3,7 +3,6 @@ using UnityEngine;
 public class MouseOver : MonoBehaviour 
 {
 
-	public MouseOver():base() {}
 	void OnMouseOver()
 	{		
 		gameObject.tag = "Selected";		

@@ -6,7 +6,7 @@ public partial class PartInstantiat : MonoBehaviour
     public GameObject boxParent, wheelParent, suspensionParent, motorParent;
     private string carPart;
 
-    public PartInstantiat() : base() 
+    public PartInstantiat()
     {
         carPart = "box";
     }

@@ -5,7 +5,6 @@ public partial class ResizePart : MonoBehaviour
 	public bool maintainCenter, boxResize, resizeX, resizeY, rotate;
 	private Vector2 mousePositionIn;
 
-	public ResizePart():base() {}
 	void Start()
 	{
 		mousePositionIn = MousePosition();

@@ -4,7 +4,6 @@ public partial class SpriteEffect : MonoBehaviour
 {
 	public float outline;
 	public bool maintainX, maintainY;
-	public SpriteEffect():base() {}
 	void Update ()
 	{
         if (transform.parent.localScale.x != 0 && transform.parent.localScale.y != 0) {
