@@ -28,8 +28,7 @@ public partial class ConfigureSuspension : MonoBehaviour
 			if(selectedWheel)
 			{
 				wheelJoint.connectedBody = selectedWheel.GetComponent<Rigidbody2D>();
-				Vector2 anchor = new Vector2(0, -child.localScale.y*1.2f);
-				wheelJoint.anchor = anchor;
+				wheelJoint.anchor = new Vector2(0, -child.localScale.y*1.2f);
 
 				// Cálculos entorno a la rotación de la suspensión
 				float angle = Vector2.Angle(transform.position - selectedWheel.transform.position, Vector2.up);
@@ -68,8 +67,7 @@ public partial class ConfigureSuspension : MonoBehaviour
 			Vector2 meanPosition = new Vector2((transform.position.x + selectedWheel.transform.position.x)/2, (transform.position.y + selectedWheel.transform.position.y)/2);
 			child.position = meanPosition;
 			float spriteSize = Vector2.Distance(transform.position, selectedWheel.transform.position);
-			Vector2 scale = new Vector2(child.localScale.x , spriteSize);
-			child.localScale = scale;
+			child.localScale = new Vector2(child.localScale.x , spriteSize);
 		}
 	}
 }

@@ -39,14 +39,12 @@ public partial class ResizePart : MonoBehaviour
 			if(resizeX)
 			{
 				float scale = Vector2.Distance(mousePositionOut,mousePositionIn);
-                Vector2 scaleVect = new Vector2(scale, transform.localScale.y);
-				transform.localScale = scaleVect;
+				transform.localScale = new Vector2(scale, transform.localScale.y);
 			}
 			if(resizeY)
 			{
 				float scale = Vector2.Distance(mousePositionOut,mousePositionIn);
-                Vector2 scaleVect = new Vector2(transform.localScale.x, scale);
-				transform.localScale = scaleVect;
+				transform.localScale = new Vector2(transform.localScale.x, scale);
 			}
 			
 			// Posiciona el ángulo de la rueda/suspensión/motor a través del ángulo de la linea
@@ -77,7 +75,6 @@ public partial class ResizePart : MonoBehaviour
 	// Entrega la posición del mouse en las coordenadas del mundo
 	public Vector3 MousePosition()
 	{				
-		Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		return mousePosition;		
+		return Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	}
 }

@@ -14,12 +14,10 @@ public partial class SpriteEffect : MonoBehaviour
             }
 
             if (maintainY) {
-                Vector2 modifyScale = new Vector2(transform.localScale.x, 1/transform.parent.localScale.y*transform.parent.localScale.x);
-                transform.localScale = modifyScale;
+                transform.localScale = new Vector2(transform.localScale.x, 1/transform.parent.localScale.y*transform.parent.localScale.x);
             }
             if (maintainX) {
-                Vector2 modifyScale = new Vector2(1/transform.parent.localScale.x*transform.parent.localScale.y, transform.localScale.y);
-                transform.localScale = modifyScale;
+                transform.localScale = new Vector2(1/transform.parent.localScale.x*transform.parent.localScale.y, transform.localScale.y);
             }
         }
 	}
