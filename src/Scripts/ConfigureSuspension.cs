@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ConfigureSuspension : MonoBehaviour 
+public class ConfigureSuspension : MonoBehaviour 
 {
 	public float angleLimit = 30f;
 	private HingeJoint2D hingeJoint;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class PartInstantiat : MonoBehaviour 
+public class PartInstantiat : MonoBehaviour 
 {
     public GameObject box, wheel, suspension, motor;
     public GameObject boxParent, wheelParent, suspensionParent, motorParent;

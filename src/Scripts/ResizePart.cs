@@ -1,6 +1,6 @@
 using UnityEngine;
 	
-public partial class ResizePart : MonoBehaviour 
+public class ResizePart : MonoBehaviour 
 {
 	public bool maintainCenter, boxResize, resizeX, resizeY, rotate;
 	private Vector2 mousePositionIn;

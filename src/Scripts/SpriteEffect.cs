@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class SpriteEffect : MonoBehaviour
+public class SpriteEffect : MonoBehaviour
 {
 	public float outline;
 	public bool maintainX, maintainY;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CarMover : MonoBehaviour
+public class CarMover : MonoBehaviour
 {
     public float speed = 500f, torque = 1000f, decelerationRate = 0.05f;
     private float acceleration, accelerationRate;
